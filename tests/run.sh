@@ -20,4 +20,7 @@ run src/uninstall.ps1
 ok '[[ $B == *No* ]]'; press Return; ok "$exited"; ok '[ -f "$D/uninstall.ps1" ]'
 run src/uninstall.ps1
 press y; dialog; ok "$error_box"; press Return; ok "$exited"; ok '[ -f "$D/uninstall.ps1" ]'
+PATH=$PWD/stubs:$HOME/.dotnet/tools:$PATH; run src/uninstall.ps1
+press y; ok "$exited"; for i in {1..30}; do [ -e "$D" ] && sleep 1; done
+ok '[ ! -e "$D" ] && [ ! -e $T/Desktop/办好事.lnk ]'
 echo "$pass passed, $fail failed"; [ $fail = 0 ]
