@@ -12,7 +12,7 @@ run() {
   cp bin/Debug/net48/Uninstaller.exe $1 "$D"; HOME=$T mono "$D/Uninstaller.exe" & P=$!; dialog
 }
 press() { xdotool key $1; sleep 2; }
-error_box='[[ $B == *OK* && $B != *Yes* ]]' exited='! kill -0 $P'
+error_box='[[ $B == *OK* && $B != *Yes* ]]' exited='! kill -0 $P 2>/dev/null'
 
 run
 ok "$error_box"; press Return; ok "$exited"; ok '[ -f "$D/Uninstaller.exe" ]'
